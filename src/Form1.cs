@@ -64,7 +64,7 @@ namespace Potton
 			InitializeComponent();
 			
 			DataFolderPath = Application.LocalUserAppDataPath;
-			DataFolderPath = DataFolderPath.Substring(0, DataFolderPath.LastIndexOf("\\")); //上位フォルダを消す
+			DataFolderPath = DataFolderPath.Substring(0, DataFolderPath.LastIndexOf(Path.DirectorySeparatorChar)); //上位フォルダを消す
 		}
 
 
@@ -626,7 +626,7 @@ namespace Potton
 			else
 			{
 				writer.ToAddressList.Add(comboBox1.Text);	//宛先は１個
-				writer.Headers.Add("o", "♪ <" + comboBox1.Text + ">");
+				writer.Headers.Add("To", "♪ <" + comboBox1.Text + ">");
 			}
 
 			MultiPart mp = new MultiPart(
@@ -752,7 +752,7 @@ namespace Potton
 			else
 			{
 				writer.ToAddressList.Add(comboBox1.Text);	//宛先は１個
-				writer.Headers.Add("o", "♪ <" + comboBox1.Text + ">");
+				writer.Headers.Add("To", "♪ <" + comboBox1.Text + ">");
 			}
 			
 			MultiPart mp = new MultiPart(new TextPart("☆ぽっとん－自動送信メール☆\r\n\r\n\r\n" + textBox1.Text));
