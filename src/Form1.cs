@@ -527,6 +527,10 @@ namespace Potton
 			ListViewItem item1 = new ListViewItem();
 			item1.Text = FileName;
 			FileInfo fi = new FileInfo(FileName);
+			if (!fi.Exists)
+			{
+				return;	//フォルダや無いファイルは加えない
+			}
 			long size = fi.Length;
 			if (Properties.Settings.Default.FileLimitter && size > Properties.Settings.Default.LimitFileSize)
 			{
@@ -611,6 +615,11 @@ namespace Potton
 			if(comboBox1.Text.IndexOf("$") == 0)
 			{
 				string toListfile = DataFolderPath + "\\" + comboBox1.Text.TrimStart(new char[]{'$'}) + ".ptgm";
+				if (!File.Exists(toListfile))
+				{
+					MessageBox.Show("送信先リストが見つかりません。\n" + toListfile, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
 				writer.Headers.Add("To", "♪");
 				string str_temp;
 				StreamReader toListStream = new StreamReader(toListfile);
@@ -622,6 +631,7 @@ namespace Potton
 						writer.ToAddressList.Add(str_temp);
 					}
 				}
+				toListStream.Close();
 			}
 			else
 			{
@@ -675,6 +685,8 @@ namespace Potton
 				listBox1.Items.Add(fname);
 				listBox1.Items.Add("送信エラー：" + except.ReceiveMessage);
 				listBox1.TopIndex = listBox1.Items.Count - 1;
+				smtp.Close();
+				return;
 			}
 
 			smtp.Close();
@@ -737,6 +749,11 @@ namespace Potton
 			if(comboBox1.Text.IndexOf("$") == 0)
 			{
 				string toListfile = DataFolderPath + "\\" + comboBox1.Text.TrimStart(new char[]{'$'}) + ".ptgm";
+				if (!File.Exists(toListfile))
+				{
+					MessageBox.Show("送信先リストが見つかりません。\n" + toListfile, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
 				writer.Headers.Add("To", "♪");
 				string str_temp;
 				StreamReader toListStream = new StreamReader(toListfile);
@@ -748,6 +765,7 @@ namespace Potton
 						writer.ToAddressList.Add(str_temp);
 					}
 				}
+				toListStream.Close();
 			}
 			else
 			{
@@ -760,6 +778,7 @@ namespace Potton
 			//テキスト
 			
 			int file_count = 0;
+			List<ListViewItem> sent_items = new List<ListViewItem>();
 			int i = 0;
 			while (i < listView1.Items.Count)
 			{
@@ -778,7 +797,13 @@ namespace Potton
 				file_count++;
 
 				listBox1.Items.Add(fname);
-				listView1.Items[i].Remove();
+				sent_items.Add(listView1.Items[i]);
+				i++;
+			}
+
+			if (file_count == 0)
+			{
+				return;
 			}
 
 			writer.MainPart = mp;
@@ -806,6 +831,11 @@ namespace Potton
 			try
 			{
 				smtp.SendMail(writer);
+				// 送信したファイルをリストから消す
+				foreach (ListViewItem item in sent_items)
+				{
+					item.Remove();
+				}
 				listBox1.Items.Remove("送信中...");
 				listBox1.Items.Add("メッセージ：" + textBox1.Text);
 				listBox1.Items.Add("以上の" + file_count.ToString() + "件のファイルを送信しました。（宛先：" + comboBox1.Text + "）");
@@ -866,6 +896,10 @@ namespace Potton
 			if(openFileDialog1.ShowDialog() == DialogResult.OK)
 			{
 				ListPlus(openFileDialog1.FileName);
+			}
+			else
+			{
+				return;
 			}
 
 			if(自動送信AToolStripMenuItem.Checked)
@@ -1212,7 +1246,7 @@ namespace Potton
 
 		private void リストを全クリアAToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			if(listView1.SelectedItems.Count == 0){
+			if(listView1.Items.Count == 0){
 				return;
 			}
 			listView1.Items.Clear();

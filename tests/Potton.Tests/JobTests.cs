@@ -72,6 +72,9 @@ namespace Potton.Tests
 		[Fact]
 		public void AddFiles_SizeShownAndLimitApplied()
 		{
+			d.Drop(Path.GetDirectoryName(Driver.MakeFile("x", "")), "/tmp/無いファイル.txt");
+			Assert.Empty(d.List.Items);
+
 			st.FileLimitter = true;
 			st.LimitFileSize = 10;
 			d.Answer("ファイルサイズエラー", DialogResult.OK);
@@ -149,6 +152,13 @@ namespace Potton.Tests
 			MimeMessage m = servers.Plain.Messages().Single();
 			Assert.Equal("a@example.com, b@example.com", m.Headers["X-Envelope-To"]);
 			Assert.Equal("♪", Rfc2047.DecodeText(m.Headers.Single(h => h.Id == HeaderId.To).RawValue).Trim());
+
+			d.To.Text = "$nosuch";
+			AddSelected(Driver.MakeFile("b.txt", "b"));
+			d.Answer("エラー", DialogResult.OK);
+			d.Click("ファイルを送信SToolStripMenuItem");
+			Assert.Equal(new[] { "エラー" }, d.Seen);
+			Assert.Single(d.List.Items);
 		}
 
 		[Fact]
@@ -177,7 +187,9 @@ namespace Potton.Tests
 			AddSelected(Driver.MakeFile("a.txt", "a"));
 			d.Answer("エラー", DialogResult.OK);
 			d.Click("選択したファイルの送信SToolStripMenuItem");
-			Assert.Equal(new[] { "エラー" }, d.Seen);
+			d.Answer("エラー", DialogResult.OK);
+			d.Click("全ファイルの一括送信AToolStripMenuItem");
+			Assert.Equal(new[] { "エラー", "エラー" }, d.Seen);
 			Assert.Single(d.List.Items);
 
 			Use(servers.Plain, "secret");
@@ -185,6 +197,7 @@ namespace Potton.Tests
 			d.Click("選択したファイルの送信SToolStripMenuItem");
 			Assert.Contains("送信エラー：550 5.7.1 Relaying denied: someone@other.org", d.Log);
 			Assert.Empty(servers.Plain.Messages());
+			Assert.Single(d.List.Items);
 		}
 
 		[Fact]
