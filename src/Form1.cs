@@ -876,15 +876,14 @@ namespace Potton
 				MessageBoxIcon.Warning) != DialogResult.Yes;
 		}
 
-		private string EncJIS2022JP(string str)
+		private string EncISO2022JP(string str)
 		{
 			// iso-2022-jp
-			Encoding arenc = Encoding.GetEncoding("iso-2022-jp");
+			Encoding jisEncoding = Encoding.GetEncoding("iso-2022-jp");
 
-			string tempTitleString = Convert.ToBase64String(arenc.GetBytes(str));
+			string tempTitleString = Convert.ToBase64String(jisEncoding.GetBytes(str));
 
-			string subjS = String.Format("=?{0}?B?{1}?=", arenc.BodyName, tempTitleString);	//ISO-2022-JPエンコードで件名文字列を作成
-			return subjS;	//件名に使用できる文字列を返却
+			return String.Format("=?{0}?B?{1}?=", jisEncoding.BodyName, tempTitleString);	//ISO-2022-JPエンコードで件名に使用できる文字列を返却
 		}
 
 
@@ -929,13 +928,13 @@ namespace Potton
 			//送信先をセーブ.
 			Properties.Settings.Default.mailToDef = comboBox1.SelectedIndex;
 
-			// 「自動送信」OTP
+			// 「自動送信」オプション
 			Properties.Settings.Default.AutoSender = 自動送信AToolStripMenuItem.Checked;
 
-			// 「常に個別送信」OTP
+			// 「常に個別送信」オプション
 			Properties.Settings.Default.IndividuallySending = 常に個別送信ToolStripMenuItem.Checked;
 
-			// 「送信後に終了」OTP
+			// 「送信後に終了」オプション
 			Properties.Settings.Default.SentAndClose = 送信後に終了EToolStripMenuItem.Checked;
 
 			Properties.Settings.Default.Save();
@@ -981,7 +980,7 @@ namespace Potton
 			listView1.Columns[0].Width = Properties.Settings.Default.ListColumn0Width;
 			listView1.Columns[1].Width = Properties.Settings.Default.ListColumn1Width;
 
-			//送信先OTPを復元
+			//送信先を復元
 			comboBox1.Items.Add(Properties.Settings.Default.mailTo1);
 			comboBox1.Items.Add(Properties.Settings.Default.mailTo2);
 			comboBox1.Items.Add(Properties.Settings.Default.mailTo3);
@@ -990,7 +989,7 @@ namespace Potton
 			//送信先デフォルトを復元
 			comboBox1.SelectedIndex = Properties.Settings.Default.mailToDef;
 
-			//OTPを復元
+			//オプションを復元
 			自動送信AToolStripMenuItem.Checked = Properties.Settings.Default.AutoSender;
 			常に個別送信ToolStripMenuItem.Checked = Properties.Settings.Default.IndividuallySending;
 			送信後に終了EToolStripMenuItem.Checked = Properties.Settings.Default.SentAndClose;
@@ -1002,13 +1001,13 @@ namespace Potton
 			listBox1.Items.Add("");
 
 			//アプリケーションの引数を処理する
-			string[] commnad = System.Environment.GetCommandLineArgs();
+			string[] args = System.Environment.GetCommandLineArgs();
 
-			if(commnad.Length > 1)
+			if(args.Length > 1)
 			{
-				for (int i = 1; i < commnad.Length; i++)
+				for (int i = 1; i < args.Length; i++)
 				{
-					ListPlus(commnad[i]);
+					ListPlus(args[i]);
 				}
 
 				//自動送信有効ならファイルを全部送信
