@@ -14,13 +14,13 @@ using Xunit;
 
 namespace Potton.Tests
 {
-	public class JobTests : IClassFixture<Servers>, IDisposable
+	public class Form1Tests : IClassFixture<Servers>, IDisposable
 	{
 		private Servers servers;
 		private Driver d;
 		private Settings st = Settings.Default;
 
-		public JobTests(Servers servers)
+		public Form1Tests(Servers servers)
 		{
 			this.servers = servers;
 			servers.Plain.Clear();
